@@ -50,13 +50,9 @@ namespace BelneVel.KrcWmiProviderLib
 
         }
 
-        /// <summary>
-        /// The INFO check reads the log before the null test, so calling this before InitLib
-        /// raises.
-        /// </summary>
         static public void ExitLib()
         {
-            if (libLog.LogLevel >= ELogLevel.INFO)
+            if (libLog != null && libLog.LogLevel >= ELogLevel.INFO)
                 libLog.WriteEntry("LibMain.ExitLib()", EventLogEntryType.Information, ELogLevel.INFO);
 
             if (libLog != null)
