@@ -17,7 +17,7 @@ namespace BelneVel.KrcWmiProviderLib
         }
 
         /// <summary>
-        /// Runs once; a later call keeps the existing log.
+        /// A later call keeps the existing log until ExitLib closes it.
         /// </summary>
         static private void InitLog()
         {
@@ -56,7 +56,10 @@ namespace BelneVel.KrcWmiProviderLib
                 libLog.WriteEntry("LibMain.ExitLib()", EventLogEntryType.Information, ELogLevel.INFO);
 
             if (libLog != null)
+            {
                 libLog.Dispose();
+                libLog = null;
+            }
         }
 
         /// <summary>

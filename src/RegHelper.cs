@@ -17,8 +17,8 @@ namespace BelneVel.KrcWmiProviderLib
 
             try
             {
-                RegistryKey subkey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\LANDALIA Roboter GmbH\RobotData");
-                name.Append(subkey.GetValue("RobotName").ToString());
+                using (RegistryKey subkey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\LANDALIA Roboter GmbH\RobotData"))
+                    name.Append(subkey.GetValue("RobotName").ToString());
             }
             catch (Exception)
             {

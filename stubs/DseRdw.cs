@@ -40,6 +40,7 @@ namespace BelneVel.DseRdw
         public static string FirstSerialNumber { get; set; } = "";
         public static string FirstSwVersion { get; set; } = "";
         public static string FirstRobruntimeHours { get; set; } = "";
+        public static EType SecondType { get; set; }
         public static string SecondHwVersion { get; set; } = "";
         public static long SecondFrequency { get; set; }
         public static string SecondProcessorVersion { get; set; } = "";

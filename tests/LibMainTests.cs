@@ -35,7 +35,7 @@ namespace BelneVel.KrcWmiProviderLib.Tests
             Krc.Type = Krc.EType.Unknown;
             Mfc.Type = Mfc.EType.Unknown;
             Dse.FirstType = Dse.SecondType = Dse.EType.Unknown;
-            Rdw.FirstType = Rdw.EType.Unknown;
+            Rdw.FirstType = Rdw.SecondType = Rdw.EType.Unknown;
             Ibs.FirstDriveBus = Ibs.SecondDriveBus = new Ibs.Device[0];
             BusDiagnosisLib.Data = new BusData();
             Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\LANDALIA Roboter GmbH", false);
@@ -60,7 +60,7 @@ namespace BelneVel.KrcWmiProviderLib.Tests
             Krc.Type = type;
             Mfc.Type = Mfc.EType.Standard;
             Dse.FirstType = Dse.SecondType = Dse.EType.Standard;
-            Rdw.FirstType = Rdw.EType.Standard;
+            Rdw.FirstType = Rdw.SecondType = Rdw.EType.Standard;
             Ibs.FirstDriveBus = new[] { Device(Ibs.EType.ServoModule, 1), Device(Ibs.EType.Unknown, 2), Device(Ibs.EType.PowerModule, 3) };
             Ibs.SecondDriveBus = new[] { Device(Ibs.EType.ServoModule, 4) };
             BusDiagnosisLib.Data = new BusData { Type = "FieldBus", Participants = new[] { Entry("Coupler", true, false), Entry("Valves", false, false), Entry("Gripper", true, true) } };
@@ -281,9 +281,11 @@ namespace BelneVel.KrcWmiProviderLib.Tests
             Fit(Krc.EType.Krc23e);
             Mfc.Type = Mfc.EType.Unknown;
             Dse.FirstType = Dse.EType.Unknown;
+            Rdw.SecondType = Rdw.EType.Unknown;
             ControlHardware hardware = Hardware(LibMain.GetRobotControl());
             Assert.Equal(2, Count(hardware));
-            Node<DigitalServoElectronic>(hardware, 0, "DSE", 2);
+            DigitalServoElectronic dse = Node<DigitalServoElectronic>(hardware, 0, "DSE", 2);
+            Assert.Equal(1, Count(dse));
             Assert.IsType<Bus>(hardware.Components[1]);
         }
 

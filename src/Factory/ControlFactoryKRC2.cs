@@ -84,13 +84,13 @@ namespace BelneVel.KrcWmiProviderLib.Factory
 
                     //Rdw can be empty
                     //Create Component for the rdc of the dse and add it
-                    if ( Rdw.FirstType != Rdw.EType.Unknown)
+                    if ( Rdw.SecondType != Rdw.EType.Unknown)
                     {
                         ResolverDigitalConverter rdw = new ResolverDigitalConverter("RDC", Convert.ToUInt32(2), controlHardware);
                         rdw.hwVersion = Rdw.SecondHwVersion.ToString();
                         rdw.proccessorFreq = Rdw.SecondFrequency;
                         rdw.processorVer = Rdw.SecondProcessorVersion;
-                        rdw.rdcType = Rdw.FirstType;
+                        rdw.rdcType = Rdw.SecondType;
                         rdw.serialNumber = Rdw.SecondSerialNumber.ToString();
                         rdw.swVersion = Rdw.SecondSwVersion.ToString();
                         dse.AddComponent(rdw);
