@@ -16,7 +16,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
         /// </summary>
         public RobotControl CreateRobotControl()
         {
-            RobotControl control = new RobotControl("LANDALIA ROBOT", Convert.ToUInt32(1), null);
+            RobotControl control = new RobotControl("LANDALIA ROBOT", 1, null);
             try
             {
                 AddControlHardware(control);
@@ -47,7 +47,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
             {
                 if (Mfc.Type != Mfc.EType.Unknown)
                 {
-                    MultiFunctionCard mfc = new MultiFunctionCard("MFC", Convert.ToUInt32(1), controlHardware);
+                    MultiFunctionCard mfc = new MultiFunctionCard("MFC", 1, controlHardware);
 
                     controlHardware.AddComponent(mfc);
                 }
@@ -121,7 +121,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
             try
             {
                 BusDiagnosis.BusData busData = BusDiagnosis.BusDiagnosisLib.GetBusData(true);
-                Bus bus = new Bus("Bus", Convert.ToUInt32(1), controlHardware);
+                Bus bus = new Bus("Bus", 1, controlHardware);
                 if (busData != null && busData.Participants != null)
                 {
                     for (int i = 0; i < busData.Participants.Length; i++)

@@ -19,7 +19,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
         {
             try
             {
-                ControlHardware controlHardware = new ControlHardware("KRC", Convert.ToUInt32(1), robotControl);
+                ControlHardware controlHardware = new ControlHardware("KRC", 1, robotControl);
                 
                 AddMultiFunctionCard(controlHardware);
                 AddDigitalServoElectronic(controlHardware);
@@ -46,7 +46,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
                 //Create Component for this Dse
                 if (Dse.FirstType != Dse.EType.Unknown)
                 {
-                    DigitalServoElectronic dse = new DigitalServoElectronic("DSE", Convert.ToUInt32(1), controlHardware);
+                    DigitalServoElectronic dse = new DigitalServoElectronic("DSE", 1, controlHardware);
 
                     dse.dseType = Dse.FirstType;
                     dse.proccessorFreq = Dse.FirstFrequency;
@@ -57,7 +57,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
                     //Create Component for the rdc of the dse and add it
                     if ( Rdw.FirstType != Rdw.EType.Unknown)
                     {
-                        ResolverDigitalConverter rdw = new ResolverDigitalConverter("RDC", Convert.ToUInt32(1), dse);
+                        ResolverDigitalConverter rdw = new ResolverDigitalConverter("RDC", 1, dse);
                         rdw.hwVersion = Rdw.FirstHwVersion.ToString();
                         rdw.proccessorFreq = Rdw.FirstFrequency;
                         rdw.processorVer = Rdw.FirstProcessorVersion;
@@ -76,7 +76,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
                 if (Dse.SecondType != Dse.EType.Unknown)
                 {
                     //Create Component for this Dse
-                    DigitalServoElectronic dse = new DigitalServoElectronic("DSE", Convert.ToUInt32(2), controlHardware);
+                    DigitalServoElectronic dse = new DigitalServoElectronic("DSE", 2, controlHardware);
                     dse.dseType = Dse.SecondType;
                     dse.proccessorFreq = Dse.SecondFrequency;
                     dse.processorVer = Dse.SecondProcessorVersion;
@@ -86,7 +86,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
                     //Create Component for the rdc of the dse and add it
                     if ( Rdw.SecondType != Rdw.EType.Unknown)
                     {
-                        ResolverDigitalConverter rdw = new ResolverDigitalConverter("RDC", Convert.ToUInt32(2), controlHardware);
+                        ResolverDigitalConverter rdw = new ResolverDigitalConverter("RDC", 2, controlHardware);
                         rdw.hwVersion = Rdw.SecondHwVersion.ToString();
                         rdw.proccessorFreq = Rdw.SecondFrequency;
                         rdw.processorVer = Rdw.SecondProcessorVersion;

@@ -18,7 +18,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
         {
             try
             {
-                ControlHardware controlHardware = new ControlHardware("KRC", Convert.ToUInt32(1), robotControl);
+                ControlHardware controlHardware = new ControlHardware("KRC", 1, robotControl);
                 
                 AddMultiFunctionCard(controlHardware);
                 AddDigitalServoElectronic(controlHardware);
@@ -45,7 +45,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
                 //Create Component for this Dse
                 if (Dse.FirstType != Dse.EType.Unknown)
                 {
-                    DigitalServoElectronic dse = new DigitalServoElectronic("DSE", Convert.ToUInt32(1), controlHardware);
+                    DigitalServoElectronic dse = new DigitalServoElectronic("DSE", 1, controlHardware);
 
                     dse.dseType = Dse.FirstType;
                     dse.proccessorFreq = Dse.FirstFrequency;
@@ -58,7 +58,7 @@ namespace BelneVel.KrcWmiProviderLib.Factory
                 if (Dse.SecondType != Dse.EType.Unknown)
                 {
                     //Create Component for this Dse
-                    DigitalServoElectronic dse = new DigitalServoElectronic("DSE", Convert.ToUInt32(2), controlHardware);
+                    DigitalServoElectronic dse = new DigitalServoElectronic("DSE", 2, controlHardware);
                     dse.dseType = Dse.SecondType;
                     dse.proccessorFreq = Dse.SecondFrequency;
                     dse.processorVer = Dse.SecondProcessorVersion;
